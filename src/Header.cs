@@ -206,7 +206,7 @@ namespace elnevo
 			strHtml += "\t\t\t\t\t\t<div align='left'>";
 			strHtml += "\t\t\t\t\t\t\t<table cellSpacing='0' cellPadding='0' width='100' border='0'>";
 			strHtml += "\t\t\t\t\t\t\t\t<tr>";
-			strHtml += "\t\t\t\t\t\t\t\t\t<td class='inActiveTab' id='DeerTab'  onclick=javascript:frmHeader.action='Deer.aspx';frmHeader.submit();>";
+			strHtml += "\t\t\t\t\t\t\t\t\t<td class='inActiveTab' id='DeerTab'  onclick=javascript:frmHeader.action='startDeer.aspx';frmHeader.submit();>";
 			strHtml += "\t\t\t\t\t\t\t\t\t\t<div align='center'><font style='CURSOR: hand; POSITION: relative' face='Verdana, Arial, Helvetica, sans-serif'";
 			strHtml += "\t\t\t\t\t\t\t\t\t\t\t\tcolor='#000000' size='2'>Deer</font></div>";
 			strHtml += "\t\t\t\t\t\t\t\t\t</td>";
@@ -312,7 +312,7 @@ namespace elnevo
 			strHtml += "\t\t\t\t\t\t<div align='left'>";
 			strHtml += "\t\t\t\t\t\t\t<table cellSpacing='0' cellPadding='0' width='100' border='0'>";
 			strHtml += "\t\t\t\t\t\t\t\t<tr>";
-			strHtml += "\t\t\t\t\t\t\t\t\t<td class='inActiveTab' id='DeerTab'  onclick=javascript:frmHeader.action='Deer.aspx';frmHeader.submit();>";
+			strHtml += "\t\t\t\t\t\t\t\t\t<td class='inActiveTab' id='DeerTab'  onclick=javascript:frmHeader.action='startDeer.aspx';frmHeader.submit();>";
 			strHtml += "\t\t\t\t\t\t\t\t\t\t<div align='center'><font style='CURSOR: hand; POSITION: relative' face='Verdana, Arial, Helvetica, sans-serif'";
 			strHtml += "\t\t\t\t\t\t\t\t\t\t\t\tcolor='#000000' size='2'>Deer</font></div>";
 			strHtml += "\t\t\t\t\t\t\t\t\t</td>";
@@ -416,7 +416,7 @@ namespace elnevo
 			strHtml += "\t\t\t\t\t\t<div align='left'>";
 			strHtml += "\t\t\t\t\t\t\t<table cellSpacing='0' cellPadding='0' width='100' border='0'>";
 			strHtml += "\t\t\t\t\t\t\t\t<tr>";
-			strHtml += "\t\t\t\t\t\t\t\t\t<td class='inActiveTab' id='DeerTab'  onclick=javascript:frmHeader.action='Deer.aspx';frmHeader.submit();>";
+			strHtml += "\t\t\t\t\t\t\t\t\t<td class='inActiveTab' id='DeerTab'  onclick=javascript:frmHeader.action='startDeer.aspx';frmHeader.submit();>";
 			strHtml += "\t\t\t\t\t\t\t\t\t\t<div align='center'><font style='CURSOR: hand; POSITION: relative' face='Verdana, Arial, Helvetica, sans-serif'";
 			strHtml += "\t\t\t\t\t\t\t\t\t\t\t\tcolor='#000000' size='2'>Deer</font></div>";
 			strHtml += "\t\t\t\t\t\t\t\t\t</td>";

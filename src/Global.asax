@@ -1,0 +1,1 @@
+<%@ Application Inherits="elnevo.Global" Language="C#" %>

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace elnevo.Tests
+{
+	/// <summary>
+	/// Starts the program with ./start, as a user does, on a run folder of its own,
+	/// and stops it after the last test.
+	/// </summary>
+	public sealed class Site : IDisposable
+	{
+		public const string Root = "http://127.0.0.1:8091/";
+		private readonly Process start;
+		public readonly string Data = Path.Combine(Path.GetTempPath(), "elnevo-tests-" + Guid.NewGuid().ToString("N"));
+
+		public Site()
+		{
+			string top = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
+			var info = new ProcessStartInfo(Path.Combine(top, "start")) { RedirectStandardOutput = true, RedirectStandardError = true };
+			info.Environment["PORT"] = "8091";
+			info.Environment["FCGI_PORT"] = "9091";
+			info.Environment["DATA"] = Data;
+			start = Process.Start(info);
+			start.BeginOutputReadLine();
+			start.BeginErrorReadLine();
+			for (int i = 0; i < 240; i++)
+			{
+				try { if (new Browser().Get("Home.aspx").Status == 200) return; } catch (HttpRequestException) { }
+				Thread.Sleep(500);
+			}
+			throw new Exception("the site did not start");
+		}
+
+		public void Dispose()
+		{
+			start.Kill(true);
+			start.WaitForExit();
+			Directory.Delete(Data, true);
+		}
+	}
+
+	[CollectionDefinition("site")]
+	public class SiteCollection : ICollectionFixture<Site> { }
+
+	/// <summary>
+	/// One visitor with a session cookie: gets pages and posts their forms back as a browser would.
+	/// </summary>
+	public class Browser
+	{
+		private readonly HttpClient http = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() });
+		private string page;
+		public string Html;
+		public int Status;
+		public string Location;
+
+		public Browser Get(string url)
+		{
+			page = url;
+			return Answer(http.GetAsync(Site.Root + url).Result);
+		}
+
+		// posts the form with every field as rendered, the given fields changed, and a
+		// submit button pressed (a name without a value in Fields) or an event target
+		public Browser Post(string button, params string[] fields)
+		{
+			var form = Fields();
+			for (int i = 0; i + 1 < fields.Length; i += 2) form[fields[i]] = fields[i + 1];
+			if (button.Contains('$') || !Regex.IsMatch(Html, "type=\"submit\"[^>]*name=\"" + Regex.Escape(button) + "\""))
+				form["__EVENTTARGET"] = button;
+			else
+				form[button] = Value(button);
+			return Answer(http.PostAsync(Site.Root + page, new FormUrlEncodedContent(form)).Result);
+		}
+
+		// the link button of the grid row that holds the given text
+		public string Link(string rowText, string linkText)
+		{
+			foreach (Match row in Regex.Matches(Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline))
+				if (row.Value.Contains(rowText))
+				{
+					var m = Regex.Match(row.Value, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">" + linkText + "<|__doPostBack\\('([^']*)',''\\)\">" + linkText + "<");
+					if (m.Success) return m.Groups[1].Value + m.Groups[2].Value;
+				}
+			throw new Exception("no " + linkText + " in a row with " + rowText);
+		}
+
+		public string Value(string name)
+		{
+			var m = Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(name) + "\"[^>]*>");
+			var v = Regex.Match(m.Value, "value=\"([^\"]*)\"");
+			return WebUtility.HtmlDecode(v.Groups[1].Value);
+		}
+
+		public bool Checked(string id) => Regex.IsMatch(Html, "<input id=\"" + id + "\"[^>]*checked");
+
+		public bool Disabled(string id) => Regex.IsMatch(Html, "<[^>]*id=\"" + id + "\"[^>]*disabled");
+
+		public string Selected(string name)
+		{
+			var select = Regex.Match(Html, "<select name=\"" + name + "\".*?</select>", RegexOptions.Singleline).Value;
+			return WebUtility.HtmlDecode(Regex.Match(select, "<option selected=\"selected\" value=\"([^\"]*)\"").Groups[1].Value);
+		}
+
+		private Dictionary<string, string> Fields()
+		{
+			var form = new Dictionary<string, string>();
+			foreach (Match m in Regex.Matches(Html, "<input[^>]*>"))
+			{
+				string type = Regex.Match(m.Value, "type=\"(\\w+)\"").Groups[1].Value;
+				string name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+				if (name == "" || type == "submit" || m.Value.Contains("disabled=")) continue;
+				if ((type == "radio" || type == "checkbox") && !m.Value.Contains("checked")) continue;
+				form[name] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+			}
+			foreach (Match m in Regex.Matches(Html, "<select name=\"([^\"]*)\"([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+			{
+				if (m.Groups[2].Value.Contains("disabled")) continue;
+				var option = Regex.Match(m.Groups[3].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+				if (!option.Success) option = Regex.Match(m.Groups[3].Value, "<option value=\"([^\"]*)\"");
+				form[m.Groups[1].Value] = WebUtility.HtmlDecode(option.Groups[1].Value);
+			}
+			form["__EVENTTARGET"] = "";
+			form["__EVENTARGUMENT"] = "";
+			return form;
+		}
+
+		private Browser Answer(HttpResponseMessage response)
+		{
+			Status = (int)response.StatusCode;
+			Location = response.Headers.Location?.ToString();
+			Html = response.Content.ReadAsStringAsync().Result;
+			return this;
+		}
+	}
+}
