@@ -529,7 +529,7 @@ namespace elnevo
 
         private void AddItem(DataGridCommandEventArgs e)
         {
-            constraintOptions.Visible = false;
+            constraintOptions.Visible = true;
             // A DataGrid shows an empty bound value as "&nbsp;", so that text means no value. Cell
             // 1 holds the species name and cell 2 the code. The cells follow the search query's
             // column order, shifted by one leading cell.
@@ -602,7 +602,7 @@ namespace elnevo
         private void planteval() {
             if (IsValid) {
                 // show constraints on plant
-                constraintOptions.Visible = false;
+                constraintOptions.Visible = true;
 
             string[] addRow = new string[5];
             addRow[0] = Textbox8.Text;
@@ -750,7 +750,7 @@ namespace elnevo
            // The button is disabled after loading so the same stand is not loaded twice without a
            // new selection.
            Button5.Enabled = false;
-           constraintOptions.Visible = false;
+           constraintOptions.Visible = true;
         }
 
         private void Button6_Click(object sender, System.EventArgs e)

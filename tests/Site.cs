@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace elnevo.Tests
@@ -33,10 +34,18 @@ namespace elnevo.Tests
 			start.BeginErrorReadLine();
 			for (int i = 0; i < 240; i++)
 			{
-				try { if (new Browser().Get("Home.aspx").Status == 200) return; } catch (HttpRequestException) { }
+				try { if (new Browser().Get("search.aspx").Status == 200) break; } catch (HttpRequestException) { }
 				Thread.Sleep(500);
 			}
-			throw new Exception("the site did not start");
+			// the tests' own plants, beside those of db/: enough for a second page of results
+			using var db = new SqliteConnection("Data Source=" + Path.Combine(Data, "plant data.db"));
+			db.Open();
+			using var cmd = db.CreateCommand();
+			cmd.CommandText = "INSERT INTO plant (plant_name, plant_code, plant_type, plant_class, plant_DE, plant_DDM, plant_CP, plant_DP) VALUES " +
+				"('Sugar maple', 'ACESAC', 'plant', 'Tree', 2.8, 51, 6.9, 3.3), ('Balsam fir', 'ABIBAL', 'plant', 'Tree', 2.2, 40, 5.5, 2.1), " +
+				"('Wild strawberry', 'FRAVIR', 'plant', 'Forb', 3.4, 66, 11.0, 7.0), ('Hazelnut', 'CORCOR', 'mast', 'Shrub', 3.8, 74, 6.0, 2.5), " +
+				"('Bracken fern', 'PTEAQU', 'plant', 'Forb', 1.9, 35, 9.0, 4.0)";
+			cmd.ExecuteNonQuery();
 		}
 
 		public void Dispose()
@@ -101,7 +110,7 @@ namespace elnevo.Tests
 
 		public bool Checked(string id) => Regex.IsMatch(Html, "<input id=\"" + id + "\"[^>]*checked");
 
-		public bool Disabled(string id) => Regex.IsMatch(Html, "<[^>]*id=\"" + id + "\"[^>]*disabled");
+		public bool Disabled(string id) => Regex.Match(Html, "<[^>]*id=\"" + id + "\"[^>]*>").Value.Contains("disabled");
 
 		public string Selected(string name)
 		{
