@@ -1,7 +1,9 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="elnevo.search" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="elnevo.search" ClientTarget="downlevel" %>
 <html>
 <head><title>Habitat Simulation System - Plant Search</title></head>
 <body>
+<%-- downlevel: the validators check on the server, where Button4_Click asks for it, and the grids'
+     buttons post back without a client-side check --%>
 <form id="Form1" method="post" runat="server">
 	<!-- Button7 stays the form's first submit button: Enter pressed in a data-entry box reaches it -->
 	<p>User <asp:TextBox id="sessionstate" runat="server"></asp:TextBox>

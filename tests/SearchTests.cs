@@ -119,6 +119,9 @@ namespace elnevo.Tests
 			Add(b, "Sedge", "");
 			Assert.Equal(2, Rows(b, "Datagrid2").Length);
 			Assert.Contains("required", b.Html);
+			// Enter in a data-entry box reaches the login button, which adds the plant then
+			b.Post("Button7", "Textbox8", "Rush", "Textbox7", "4", "Textbox6", "2", "TextBox4", "7");
+			Assert.Equal("Edit|Delete|Rush|4|2|7|50", Rows(b, "Datagrid2")[2]);
 		}
 
 		[Fact]
