@@ -87,7 +87,10 @@ namespace SqlServer
 					else if (type == Attention) Send(new Tokens().Done(0xFD, 0x20, 0).ToArray());
 				}
 			}
-			catch (IOException) { }
+			catch (Exception)
+			{
+				// a client that went away or sent what this stand-in can't read: only its connection ends
+			}
 			finally
 			{
 				db?.Dispose();
@@ -283,11 +286,8 @@ namespace SqlServer
 		// clears the "more" bit of the last DONE, so that the client stops reading there
 		public Tokens Final()
 		{
-			byte[] bytes = ToArray();
-			bytes[lastDone + 1] &= 0xFE;
-			var t = new Tokens();
-			t.Write(bytes);
-			return t;
+			((MemoryStream)BaseStream).GetBuffer()[lastDone + 1] &= 0xFE;
+			return this;
 		}
 
 		public Tokens Error(string message)
