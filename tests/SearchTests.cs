@@ -11,17 +11,7 @@ namespace elnevo.Tests
 	{
 		private static Browser Search() => new Browser().Get("search.aspx");
 
-		// the texts of the grid's rows, cell by cell, as "a|b|c"
-		private static string[] Rows(Browser b, string grid)
-		{
-			string table = Regex.Match(b.Html, "<table[^>]*id=\"" + grid + "\".*?</table>", RegexOptions.Singleline).Value;
-			return Regex.Matches(table, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline)
-				.Select(r => string.Join("|", Regex.Matches(r.Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
-					.Select(c => Regex.Replace(c.Groups[1].Value, "<[^>]*>", "").Trim())))
-				.ToArray();
-		}
-
-		private static bool Shows(Browser b, string grid, string row) => Rows(b, grid).Any(r => r.Contains(row));
+		private static bool Shows(Browser b, string grid, string row) => b.Rows(grid).Any(r => r.Contains(row));
 
 		[Fact]
 		public void SearchByClassListsThatClassOnly()
@@ -42,7 +32,7 @@ namespace elnevo.Tests
 			Assert.False(Shows(b, "DataGrid1", "Bunchberry"));
 			b.Post("Button1", "TextBox1", "corser");
 			Assert.True(Shows(b, "DataGrid1", "Red osier dogwood"));
-			Assert.Equal(3, Rows(b, "DataGrid1").Length);
+			Assert.Equal(3, b.Rows("DataGrid1").Length);
 		}
 
 		[Fact]
@@ -61,7 +51,7 @@ namespace elnevo.Tests
 			Assert.True(b.Disabled("Button5"));
 			b.Post("DropDownList3", "DropDownList3", "Cedar swamp");
 			Assert.Equal(new[] { "&nbsp;|Species|Code|Type|Class|DE|CP", "Select|Bunchberry|CORCAN|plant|Forb|3.1|10.2",
-				"Select|Red osier dogwood|CORSER|plant|Shrub|2.9|8.1", "Select|Red oak|QUERUB|mast|Tree|3.6|5.2" }, Rows(b, "DataGrid1").Take(4));
+				"Select|Red osier dogwood|CORSER|plant|Shrub|2.9|8.1", "Select|Red oak|QUERUB|mast|Tree|3.6|5.2" }, b.Rows("DataGrid1").Take(4));
 			Assert.False(b.Disabled("Button5"));
 		}
 
@@ -73,7 +63,7 @@ namespace elnevo.Tests
 			b.Post("DropDownList1", "DropDownList1", "Forb");
 			Assert.True(Shows(b, "DataGrid1", "Bunchberry|CORCAN|plant|Forb|60|10.2"));
 			b.Post("RadioButton4", "CP", "RadioButton4");
-			Assert.Equal("&nbsp;|Species|Code|Type|Class|DDM|DP", Rows(b, "DataGrid1")[0]);
+			Assert.Equal("&nbsp;|Species|Code|Type|Class|DDM|DP", b.Rows("DataGrid1")[0]);
 			Assert.True(Shows(b, "DataGrid1", "Bunchberry|CORCAN|plant|Forb|60|6.3"));
 			Assert.False(Shows(b, "DataGrid1", "Red oak"));
 			b.Post("RadioButton1", "DE", "RadioButton1");
@@ -84,14 +74,14 @@ namespace elnevo.Tests
 		public void SortAndTheSecondPage()
 		{
 			var b = Search().Post("Button2");
-			Assert.Equal(12, Rows(b, "DataGrid1").Length);
+			Assert.Equal(12, b.Rows("DataGrid1").Length);
 			Assert.False(Shows(b, "DataGrid1", "Beaked willow"));
 			b.Post(b.Link("Species", "Species"));
-			Assert.StartsWith("Select|&nbsp;|VACSPP", Rows(b, "DataGrid1")[1]);
-			Assert.StartsWith("Select|Balsam fir", Rows(b, "DataGrid1")[2]);
+			Assert.StartsWith("Select|&nbsp;|VACSPP", b.Rows("DataGrid1")[1]);
+			Assert.StartsWith("Select|Balsam fir", b.Rows("DataGrid1")[2]);
 			b.Post(b.Link("", "2"));
-			Assert.Contains("Select|Wild strawberry|FRAVIR", Rows(b, "DataGrid1")[3]);
-			Assert.Equal(5, Rows(b, "DataGrid1").Length);
+			Assert.Contains("Select|Wild strawberry|FRAVIR", b.Rows("DataGrid1")[3]);
+			Assert.Equal(5, b.Rows("DataGrid1").Length);
 		}
 
 		[Fact]
@@ -114,14 +104,14 @@ namespace elnevo.Tests
 		public void AddToTheDietListAndAnAddWithAnEmptyFieldIsRefused()
 		{
 			var b = Add(Search(), "Clover", "12");
-			Assert.Equal(new[] { "&nbsp;|&nbsp;|Plant Name|Biomass|DE|CP|% Used of Plant", "Edit|Delete|Clover|12|3|9|50" }, Rows(b, "Datagrid2"));
+			Assert.Equal(new[] { "&nbsp;|&nbsp;|Plant Name|Biomass|DE|CP|% Used of Plant", "Edit|Delete|Clover|12|3|9|50" }, b.Rows("Datagrid2"));
 			Assert.Equal("100", b.Value("TextBox5"));
 			Add(b, "Sedge", "");
-			Assert.Equal(2, Rows(b, "Datagrid2").Length);
+			Assert.Equal(2, b.Rows("Datagrid2").Length);
 			Assert.Contains("required", b.Html);
 			// Enter in a data-entry box reaches the login button, which adds the plant then
 			b.Post("Button7", "Textbox8", "Rush", "Textbox7", "4", "Textbox6", "2", "TextBox4", "7");
-			Assert.Equal("Edit|Delete|Rush|4|2|7|50", Rows(b, "Datagrid2")[2]);
+			Assert.Equal("Edit|Delete|Rush|4|2|7|50", b.Rows("Datagrid2")[2]);
 		}
 
 		[Fact]
@@ -132,9 +122,9 @@ namespace elnevo.Tests
 			Assert.Equal("Sedge", b.Value("Textbox8"));
 			Assert.Equal("Update Plant", b.Value("Button4"));
 			Add(b, "Sedge", "20");
-			Assert.Equal(new[] { "Clover|1", "Sedge|20", "Rush|3" }, Rows(b, "Datagrid2").Skip(1).Select(r => string.Join("|", r.Split('|').Skip(2).Take(2))));
+			Assert.Equal(new[] { "Clover|1", "Sedge|20", "Rush|3" }, b.Rows("Datagrid2").Skip(1).Select(r => string.Join("|", r.Split('|').Skip(2).Take(2))));
 			b.Post(b.Link("Clover", "Delete"));
-			Assert.Equal(new[] { "Sedge", "Rush" }, Rows(b, "Datagrid2").Skip(1).Select(r => r.Split('|')[2]));
+			Assert.Equal(new[] { "Sedge", "Rush" }, b.Rows("Datagrid2").Skip(1).Select(r => r.Split('|')[2]));
 		}
 
 		[Fact]
@@ -142,7 +132,7 @@ namespace elnevo.Tests
 		{
 			var b = Search().Post("DropDownList2", "DropDownList2", "Upper Peninsula").Post("DropDownList3", "DropDownList3", "Cedar swamp").Post("Button5");
 			Assert.Equal(new[] { "Edit|Delete|Red osier dogwood|120|2.9|8.1|100", "Edit|Delete|Bunchberry|45.5|3.1|10.2|100", "Edit|Delete|Red oak, mast|0|3.6|5.2|100" },
-				Rows(b, "Datagrid2").Skip(1));
+				b.Rows("Datagrid2").Skip(1));
 		}
 
 		[Fact]

@@ -108,6 +108,16 @@ namespace elnevo.Tests
 			return WebUtility.HtmlDecode(v.Groups[1].Value);
 		}
 
+		// the texts of the grid's rows, cell by cell, as "a|b|c"
+		public string[] Rows(string grid)
+		{
+			string table = Regex.Match(Html, "<table[^>]*id=\"" + grid + "\".*?</table>", RegexOptions.Singleline).Value;
+			return Regex.Matches(table, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline)
+				.Select(r => string.Join("|", Regex.Matches(r.Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
+					.Select(c => Regex.Replace(c.Groups[1].Value, "<[^>]*>", "").Trim())))
+				.ToArray();
+		}
+
 		public bool Checked(string id) => Regex.IsMatch(Html, "<input id=\"" + id + "\"[^>]*checked");
 
 		public bool Disabled(string id) => Regex.Match(Html, "<[^>]*id=\"" + id + "\"[^>]*>").Value.Contains("disabled");

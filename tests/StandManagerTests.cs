@@ -21,12 +21,6 @@ namespace elnevo.Tests
 			Stands().Post("Button5", "TextBox1", region).Post("DropDownList1", "DropDownList1", region)
 				.Post("Button9", "TextBox4", stand).Post("DropDownList2", "DropDownList2", stand);
 
-		// the grid's rows, cell by cell, as "a|b|c"
-		private static string[] Rows(Browser b, string grid) =>
-			Regex.Matches(Regex.Match(b.Html, "<table[^>]*id=\"" + grid + "\".*?</table>", RegexOptions.Singleline).Value, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline)
-				.Select(r => string.Join("|", Regex.Matches(r.Value, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline)
-					.Select(c => Regex.Replace(c.Groups[1].Value, "<[^>]*>", "").Trim()))).ToArray();
-
 		[Fact]
 		public void AddARegionAndRemoveIt()
 		{
@@ -76,7 +70,7 @@ namespace elnevo.Tests
 			var b = Stands().Post("DropDownList1", "DropDownList1", "Upper Peninsula").Post("DropDownList2", "DropDownList2", "Cedar swamp");
 			Assert.Equal("Upper Peninsula, Cedar swamp - Hewitt 1998", Text(b, "Label2"));
 			Assert.Equal(new[] { "Edit|1|Red osier dogwood|CORSER|plant|120|Delete", "Edit|2|Bunchberry|CORCAN|plant|45.5|Delete", "Edit|3|Red oak|QUERUB|mast|&nbsp;|Delete" },
-				Rows(b, "DataGrid1").Skip(1));
+				b.Rows("DataGrid1").Skip(1));
 			Assert.False(b.Disabled("Button13"));
 		}
 
@@ -84,16 +78,16 @@ namespace elnevo.Tests
 		public void ThePlantAdderSortsPagesAndAddsAPlantToTheStand()
 		{
 			var b = Stand("Huron hills", "Oak ridge").Post("Button13");
-			Assert.Equal(12, Rows(b, "DataGrid2").Length);
+			Assert.Equal(12, b.Rows("DataGrid2").Length);
 			b.Post(b.Link("plant_name", "plant_name"));
-			Assert.StartsWith("Select|3|&nbsp;|VACSPP", Rows(b, "DataGrid2")[1]);
+			Assert.StartsWith("Select|3|&nbsp;|VACSPP", b.Rows("DataGrid2")[1]);
 			b.Post(b.Link("", "2"));
-			Assert.Equal(5, Rows(b, "DataGrid2").Length);
+			Assert.Equal(5, b.Rows("DataGrid2").Length);
 			b.Post(b.Link("Sugar maple", "Select"));
-			Assert.DoesNotContain(Rows(b, "DataGrid2"), r => r.Contains("Sugar maple"));
-			Assert.Contains(Rows(b, "DataGrid1"), r => r.Contains("|Sugar maple|ACESAC|plant|0|"));
+			Assert.DoesNotContain(b.Rows("DataGrid2"), r => r.Contains("Sugar maple"));
+			Assert.Contains(b.Rows("DataGrid1"), r => r.Contains("|Sugar maple|ACESAC|plant|0|"));
 			b.Post("Button13");
-			Assert.Empty(Rows(b, "DataGrid2"));
+			Assert.Empty(b.Rows("DataGrid2"));
 		}
 
 		[Fact]
@@ -105,11 +99,11 @@ namespace elnevo.Tests
 			string box = Regex.Match(b.Html, "<input type=\"text\" value=\"0\" name=\"([^\"]*)\"").Groups[1].Value;
 			b.Post(b.Link("Bunchberry", "Update"), box, "not a number");
 			b.Post(b.Link("Bunchberry", "Cancel"));
-			Assert.Contains(Rows(b, "DataGrid1"), r => r.Contains("|Bunchberry|CORCAN|plant|0|"));
+			Assert.Contains(b.Rows("DataGrid1"), r => r.Contains("|Bunchberry|CORCAN|plant|0|"));
 			b.Post(b.Link("Bunchberry", "Edit")).Post(b.Link("Bunchberry", "Update"), box, "75.5");
-			Assert.Contains(Rows(b, "DataGrid1"), r => r.StartsWith("Edit|") && r.Contains("|Bunchberry|CORCAN|plant|75.5|"));
+			Assert.Contains(b.Rows("DataGrid1"), r => r.StartsWith("Edit|") && r.Contains("|Bunchberry|CORCAN|plant|75.5|"));
 			b.Post(b.Link("Fireweed", "Delete"));
-			Assert.Equal(2, Rows(b, "DataGrid1").Length);
+			Assert.Equal(2, b.Rows("DataGrid1").Length);
 		}
 
 		[Fact]
