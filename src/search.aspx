@@ -3,7 +3,8 @@
 <head><title>Habitat Simulation System - Plant Search</title></head>
 <body>
 <%-- downlevel: the validators check on the server, where Button4_Click asks for it, and the grids'
-     buttons post back without a client-side check --%>
+     buttons post back without a client-side check. The entry validators are in Button4's group, so
+     the grids' links, which Mono validates on the server, leave them unchecked --%>
 <form id="Form1" method="post" runat="server">
 	<!-- Button7 stays the form's first submit button: Enter pressed in a data-entry box reaches it -->
 	<p>User <asp:TextBox id="sessionstate" runat="server"></asp:TextBox>
@@ -40,24 +41,24 @@
 	<table id="constraintOptions" runat="server">
 		<tr><td><asp:Label id="Label8" runat="server" Text="Plant Name"></asp:Label></td>
 			<td><asp:TextBox id="Textbox8" runat="server"></asp:TextBox>
-			<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ControlToValidate="Textbox8" ErrorMessage="required"></asp:RequiredFieldValidator></td></tr>
+			<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ValidationGroup="entry" ControlToValidate="Textbox8" ErrorMessage="required"></asp:RequiredFieldValidator></td></tr>
 		<tr><td><asp:Label id="Label9" runat="server" Text="Biomass"></asp:Label></td>
 			<td><asp:TextBox id="Textbox7" runat="server"></asp:TextBox>
-			<asp:RequiredFieldValidator id="Requiredfieldvalidator2" runat="server" ControlToValidate="Textbox7" ErrorMessage="required"></asp:RequiredFieldValidator>
-			<asp:RangeValidator id="Rangevalidator1" runat="server" ControlToValidate="Textbox7" Type="Double" MinimumValue="0" MaximumValue="1000000000" ErrorMessage="a number from 0"></asp:RangeValidator></td></tr>
+			<asp:RequiredFieldValidator id="Requiredfieldvalidator2" runat="server" ValidationGroup="entry" ControlToValidate="Textbox7" ErrorMessage="required"></asp:RequiredFieldValidator>
+			<asp:RangeValidator id="Rangevalidator1" runat="server" ValidationGroup="entry" ControlToValidate="Textbox7" Type="Double" MinimumValue="0" MaximumValue="1000000000" ErrorMessage="a number from 0"></asp:RangeValidator></td></tr>
 		<tr><td><asp:Label id="Label7" runat="server"></asp:Label></td>
 			<td><asp:TextBox id="Textbox6" runat="server"></asp:TextBox>
-			<asp:RequiredFieldValidator id="Requiredfieldvalidator3" runat="server" ControlToValidate="Textbox6" ErrorMessage="required"></asp:RequiredFieldValidator>
-			<asp:RangeValidator id="Rangevalidator2" runat="server" ControlToValidate="Textbox6" Type="Double" MinimumValue="0" MaximumValue="1000000000" ErrorMessage="a number from 0"></asp:RangeValidator></td></tr>
+			<asp:RequiredFieldValidator id="Requiredfieldvalidator3" runat="server" ValidationGroup="entry" ControlToValidate="Textbox6" ErrorMessage="required"></asp:RequiredFieldValidator>
+			<asp:RangeValidator id="Rangevalidator2" runat="server" ValidationGroup="entry" ControlToValidate="Textbox6" Type="Double" MinimumValue="0" MaximumValue="1000000000" ErrorMessage="a number from 0"></asp:RangeValidator></td></tr>
 		<tr><td><asp:Label id="Label6" runat="server"></asp:Label></td>
 			<td><asp:TextBox id="TextBox4" runat="server"></asp:TextBox>
-			<asp:RequiredFieldValidator id="Requiredfieldvalidator4" runat="server" ControlToValidate="TextBox4" ErrorMessage="required"></asp:RequiredFieldValidator>
-			<asp:RangeValidator id="Rangevalidator3" runat="server" ControlToValidate="TextBox4" Type="Double" MinimumValue="0" MaximumValue="100" ErrorMessage="a percentage from 0 to 100"></asp:RangeValidator></td></tr>
+			<asp:RequiredFieldValidator id="Requiredfieldvalidator4" runat="server" ValidationGroup="entry" ControlToValidate="TextBox4" ErrorMessage="required"></asp:RequiredFieldValidator>
+			<asp:RangeValidator id="Rangevalidator3" runat="server" ValidationGroup="entry" ControlToValidate="TextBox4" Type="Double" MinimumValue="0" MaximumValue="100" ErrorMessage="a percentage from 0 to 100"></asp:RangeValidator></td></tr>
 		<tr><td><asp:Label id="Label3" runat="server" Text="% Used of Plant"></asp:Label></td>
 			<td><asp:TextBox id="TextBox5" runat="server" Text="100"></asp:TextBox>
-			<asp:RequiredFieldValidator id="RequiredFieldValidator5" runat="server" ControlToValidate="TextBox5" ErrorMessage="required"></asp:RequiredFieldValidator>
-			<asp:RangeValidator id="RangeValidator4" runat="server" ControlToValidate="TextBox5" Type="Double" MinimumValue="0" MaximumValue="100" ErrorMessage="a percentage from 0 to 100"></asp:RangeValidator></td></tr>
-		<tr><td></td><td><asp:Button id="Button4" runat="server" Text="Add Plant"></asp:Button></td></tr>
+			<asp:RequiredFieldValidator id="RequiredFieldValidator5" runat="server" ValidationGroup="entry" ControlToValidate="TextBox5" ErrorMessage="required"></asp:RequiredFieldValidator>
+			<asp:RangeValidator id="RangeValidator4" runat="server" ValidationGroup="entry" ControlToValidate="TextBox5" Type="Double" MinimumValue="0" MaximumValue="100" ErrorMessage="a percentage from 0 to 100"></asp:RangeValidator></td></tr>
+		<tr><td></td><td><asp:Button id="Button4" runat="server" ValidationGroup="entry" Text="Add Plant"></asp:Button></td></tr>
 	</table>
 
 	<h3>Diet list</h3>

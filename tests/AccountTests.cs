@@ -71,6 +71,7 @@ namespace elnevo.Tests
 			b.Post(b.Link("frank", "Edit"));
 			Assert.Equal("frank", b.Value("TextBox1"));
 			Assert.Equal("1", b.Selected("DropDownList1"));
+			Assert.DoesNotContain("color:Red", b.Html); // no validator message
 			b.Post("Button5", "DropDownList1", "2");
 			Assert.Contains("<td>frank</td><td>2</td>", b.Html);
 			Assert.False(b.Disabled("Button6"));

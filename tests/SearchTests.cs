@@ -95,6 +95,7 @@ namespace elnevo.Tests
 			Assert.Equal("Red oak, mast", b.Value("Textbox8"));
 			Assert.Equal("3.6", b.Value("Textbox6"));
 			Assert.Equal("5.2", b.Value("TextBox4"));
+			Assert.DoesNotContain("color:Red", b.Html); // no validator message
 		}
 
 		private static Browser Add(Browser b, string name, string biomass) =>
