@@ -209,6 +209,8 @@ namespace elnevo
         //and calls the class/region query function and clears the text box
         private void DropDownList1_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            // the placeholder marks no selection, so there is no class to search for
+            if (DropDownList1.SelectedIndex == 0) return;
             //to get rid of possible search-display conflicts
             TextBox1.Text = "";
             // The other filters are reset so only one search criterion is shown at a time.
@@ -402,6 +404,8 @@ namespace elnevo
         //that selects stand, and calls the stand query function
         private void DropDownList3_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            // the placeholder marks no selection: no stand to search for or to load
+            if (DropDownList3.SelectedIndex == 0) { Button5.Enabled = false; return; }
             SqlParameter myParam = new SqlParameter("@bioStand", SqlDbType.NVarChar);
             myParam.Value = DropDownList3.SelectedValue;
             string searchClause = "WHERE (plant_key IN (SELECT biomass_plant FROM biomass WHERE biomass_stand = @bioStand))";
@@ -623,14 +627,15 @@ namespace elnevo
                     else {
                            // Inserting at the saved index keeps the edited plant where it was
                            // instead of moving it to the end.
-                           sessionData.getPlant().Insert(sessionData.editPlantIndex(),addRow);
+                           // Rows deleted meanwhile may leave the saved index past the end; the row then goes last.
+                           sessionData.getPlant().Insert(Math.Min(sessionData.editPlantIndex(), sessionData.getPlant().Count),addRow);
                     }
                     Button4.Text = "Add Plant";
                     AddRow(sessionData.getPlant());
                     // Edit mode is cleared only after a successful add, so a failure inside the
-                    // try leaves the flag set.
+                    // try leaves the flag set, and the entry boxes keep the user's input.
                     sessionData.editPlant(false);
-                    }catch {}
+                    }catch { return; }
 
             Textbox8.Text = "";
             Textbox7.Text = "";
